@@ -110,12 +110,13 @@ namespace GalleNor {
             string installDir = null;
             try {
                 // The 64-bit view reads the same key whether this process runs as 32- or 64-bit.
-                RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
-                RegistryKey openPdfBrewerKey = key.OpenSubKey("SOFTWARE\\ALVAVEX software GmbH\\ALVAVEX pdf brewer");
-                if (openPdfBrewerKey != null) {
-                    object installDirObject = openPdfBrewerKey.GetValue("InstallDir");
-                    if (installDirObject != null) {
-                        installDir = installDirObject.ToString();
+                using (RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
+                using (RegistryKey openPdfBrewerKey = key.OpenSubKey("SOFTWARE\\ALVAVEX software GmbH\\ALVAVEX pdf brewer")) {
+                    if (openPdfBrewerKey != null) {
+                        object installDirObject = openPdfBrewerKey.GetValue("InstallDir");
+                        if (installDirObject != null) {
+                            installDir = installDirObject.ToString();
+                        }
                     }
                 }
             }
