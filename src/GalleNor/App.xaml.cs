@@ -59,8 +59,8 @@ namespace GalleNor {
                     // Set only when Original already existed. On first run nothing is deleted, and
                     // the template is just copied in.
                     if(backupNeeded) {
-                        FileUtils.DeleteDirecrtory(alvavexBackupPath);
-                        FileUtils.DeleteDirecrtory(alvavexStartPath);
+                        FileUtils.DeleteDirectory(alvavexBackupPath);
+                        FileUtils.DeleteDirectory(alvavexStartPath);
                     }
 
                     if (doCopy) {

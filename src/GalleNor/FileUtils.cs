@@ -43,7 +43,7 @@ namespace GalleNor {
             }
         }
 
-        public static void DeleteDirecrtory(string path) {
+        public static void DeleteDirectory(string path) {
             if (Directory.Exists(path)) {
                 Directory.Delete(path, true);
             }

@@ -48,7 +48,7 @@ namespace GalleNor.Tests {
             Assert.NotEqual(first, second);
             Assert.False(Directory.Exists(second));
 
-            FileUtils.DeleteDirecrtory(template);
+            FileUtils.DeleteDirectory(template);
             Assert.False(Directory.Exists(template));
         }
     }
