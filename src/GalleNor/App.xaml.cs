@@ -12,59 +12,59 @@ namespace GalleNor {
     public partial class App : Application {
         private void Application_Startup(object sender, StartupEventArgs e) {
             try {
-                Parameters observedParamsOrNull = new Parameters(e.Args);
-                if (observedParamsOrNull.StartAlvavexInvoice) {
-                    string localAppdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                Parameters parameters = new Parameters(e.Args);
+                if (parameters.StartAlvavexInvoice) {
+                    string appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
                     string invoicePath = Path.Combine(GetInstallDir(), "ALVAVEX InvoicE");
-                    string alvavexDataPath = Path.Combine(localAppdata, "ALVAVEX software GmbH\\ALVAVEX invoicE");
-                    string alvavexBackupPath = Path.Combine(alvavexDataPath, "Original");
+                    string alvavexDataPath = Path.Combine(appDataPath, "ALVAVEX software GmbH\\ALVAVEX invoicE");
+                    string alvavexOriginalPath = Path.Combine(alvavexDataPath, "Original");
                     string alvavexStartPath = Path.Combine(alvavexDataPath, "Start");
                     bool doCopy = false;
-                    bool answeredBackup = false;
-                    bool backupNeeded = false;
-                    if (!Directory.Exists(alvavexBackupPath)) {
+                    bool doBackup = false;
+                    bool doDelete = false;
+                    if (!Directory.Exists(alvavexOriginalPath)) {
                         doCopy = true;
                     }
 
                     // Compared only when the Original copy exists. A difference means the
                     // installed template changed, so the working copy will be replaced.
-                    if (!doCopy && !FileUtils.CompareDirectories(invoicePath, alvavexBackupPath)) {
-                        answeredBackup = true;
+                    if (!doCopy && !FileUtils.CompareDirectories(invoicePath, alvavexOriginalPath)) {
+                        doBackup = true;
                         doCopy = true;
                     }
 
                     // Yes backs up Start and then replaces it. No replaces it without a backup.
                     // Cancel exits and leaves both folders untouched.
-                    if (answeredBackup) {
+                    if (doBackup) {
                         var res = MessageBox.Show(GalleNor.Properties.Resources.questionBackup, "ALVAVEX incoicE", MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
                         if (res == MessageBoxResult.Cancel) {
                             Current.Shutdown();
                             return;                            
                         }
                         else if(res == MessageBoxResult.No) {
-                            backupNeeded = true;
-                            answeredBackup = false;
+                            doDelete = true;
+                            doBackup = false;
                         }
                         else {
-                            backupNeeded = true;
+                            doDelete = true;
                         }
                     }
                     string backupName = null;
                     // This must run before the deletes below, because the backup is copied from
                     // the Start folder they remove.
-                    if(answeredBackup) {
+                    if(doBackup) {
                         backupName = FileUtils.GetNewBackupDirectory(alvavexDataPath);
                         FileUtils.CopyDirectory(alvavexStartPath,backupName);
                     }
                     // Set only when Original already existed. On first run nothing is deleted, and
                     // the template is just copied in.
-                    if(backupNeeded) {
-                        FileUtils.DeleteDirectory(alvavexBackupPath);
+                    if(doDelete) {
+                        FileUtils.DeleteDirectory(alvavexOriginalPath);
                         FileUtils.DeleteDirectory(alvavexStartPath);
                     }
 
                     if (doCopy) {
-                        FileUtils.CopyDirectory(invoicePath ,alvavexBackupPath);
+                        FileUtils.CopyDirectory(invoicePath ,alvavexOriginalPath);
                         FileUtils.CopyDirectory(invoicePath ,alvavexStartPath);
                     }
 
@@ -76,13 +76,13 @@ namespace GalleNor {
                             Process.Start(backupName);
                         }
                     }
-                    string excelSheetPathName = GetExcelSheet(alvavexStartPath);
+                    string excelSheetFilename = GetExcelSheet(alvavexStartPath);
 
                     // When no workbook is found, GetExcelSheet has already reported it. Shutdown
                     // does not stop this method, so this check is what keeps Process.Start from
                     // running on an empty name.
-                    if (!string.IsNullOrEmpty(excelSheetPathName)) {
-                        startAlvavexInvoice(alvavexStartPath, excelSheetPathName);
+                    if (!string.IsNullOrEmpty(excelSheetFilename)) {
+                        startAlvavexInvoice(alvavexStartPath, excelSheetFilename);
                     }
                     Current.Shutdown();
                 }
